@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using BelneLia.LanroVex.Infrastructure;
 using BelneLia.LanroVex.MolecularDrawing.Interop;
 using BelneLia.LanroVex.MolecularDrawing.Helpers;
