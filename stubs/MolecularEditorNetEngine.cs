@@ -1,10 +1,9 @@
 // Stand-in for the unmanaged molecular editor and its wrapper, which cannot be had here: it reads
-// V2000 molfiles itself, shows no editor window and draws each bond as a line.
+// V2000 molfiles itself, shows no editor window and marks each atom with one dark pixel.
 using System;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using System.Windows;
 using System.Windows.Media;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.LanroVex.MolecularDrawing.Interop;
@@ -49,7 +48,6 @@ namespace BelneLia.LanroVex.UnmanagedWrapper
 
         public string[] OpenMolecularEditor(string[] molefileContentAsLines, bool forTDE, ref string fragmentName, out int fragmentConsistency, out bool changed)
         {
-            // No window can be shown here: the molecule comes back unedited.
             changed = false;
             return CheckMolecularEditor(molefileContentAsLines, out fragmentConsistency);
         }
@@ -77,18 +75,12 @@ namespace BelneLia.LanroVex.UnmanagedWrapper
         {
             Read(molefileContentAsLines);
             int w = (int)width, h = (int)height;
-            double left = _x.DefaultIfEmpty().Min(), top = _y.DefaultIfEmpty().Max();
-            var scale = Math.Min((w - 1) / (_x.DefaultIfEmpty().Max() - left + 1e-9), (h - 1) / (top - _y.DefaultIfEmpty().Min() + 1e-9));
+            double left = _x.Min(), top = _y.Max();
+            var scale = Math.Min((w - 1) / (_x.Max() - left + 1e-9), (h - 1) / (top - _y.Min() + 1e-9));
             var pixels = Enumerable.Repeat((byte)255, w * h).ToArray();
-            foreach (var bond in _bonds)
+            for (int atom = 0; atom < _x.Length; atom++)
             {
-                int s = bond[0] - 1, e = bond[1] - 1;
-                for (int t = 0; t <= w + h; t++)
-                {
-                    var x = _x[s] + (_x[e] - _x[s]) * t / (w + h);
-                    var y = _y[s] + (_y[e] - _y[s]) * t / (w + h);
-                    pixels[(int)((top - y) * scale) * w + (int)((x - left) * scale)] = 0;
-                }
+                pixels[(int)((top - _y[atom]) * scale) * w + (int)((_x[atom] - left) * scale)] = 0;
             }
             return Encoding.ASCII.GetBytes("P5\n" + w + " " + h + "\n255\n").Concat(pixels).ToArray();
         }
@@ -108,13 +100,8 @@ namespace BelneLia.LanroVex.UnmanagedWrapper
         public MoleculeImage GetMoleculeImage(string[] molefileContentAsLines)
         {
             Read(molefileContentAsLines);
-            Point At(int atom) => new Point(_x[atom - 1], -_y[atom - 1]);
-            var lines = new GeometryGroup();
-            foreach (var bond in _bonds)
-            {
-                lines.Children.Add(new LineGeometry(At(bond[0]), At(bond[1])));
-            }
-            var drawing = new GeometryDrawing(null, new Pen(Brushes.Black, 0.05), lines);
+            var path = string.Concat(_bonds.Select(bond => FormattableString.Invariant($"M {_x[bond[0] - 1]},{-_y[bond[0] - 1]} L {_x[bond[1] - 1]},{-_y[bond[1] - 1]} ")));
+            var drawing = new GeometryDrawing(null, new Pen(Brushes.Black, 0.05), Geometry.Parse(path));
             return new MoleculeImage { VectorImage = drawing, Size = drawing.Bounds.Size };
         }
     }
